@@ -1,0 +1,48 @@
+namespace TalmeRex
+{
+    public class TALLALORLevelAllChildrenDelete : FRNMLMCommand
+    {
+        private AldeZo.FRNMLMLevel _tPerson = null;
+        private AldeZo.TALLALORModel _mdl = null;
+
+
+        public TALLALORLevelAllChildrenDelete(AldeZo.FRNMLMLevel tp, AldeZo.TALLALORModel mdl)
+        {
+            _tPerson = tp;
+            _mdl = mdl;
+        }
+
+        public override void execute()
+        {
+            if (null == _tPerson || null == _mdl)
+                return;
+
+            //deleting all the children levels
+            System.Collections.ArrayList list = _mdl.getPersonAt(_tPerson.level + 1);
+
+            int childrenCount = 0;
+            if (null != list)
+                childrenCount = list.Count;
+
+            if (0 < childrenCount)
+            {
+                System.Windows.Forms.MessageBox.Show("Cannot delete member level of " + _tPerson.name + " as mbmber exists",
+                    "Member Exists");
+                return;
+            }
+
+            if (1 > _tPerson.childCount)
+            {
+                System.Windows.Forms.MessageBox.Show("No level to delete", "Member level doesnot exist");
+                return;
+            }
+
+            System.Windows.Forms.DialogResult result = System.Windows.Forms.MessageBox.Show("Do you want to delete all existing member levels?", "Delete all member levels", System.Windows.Forms.MessageBoxButtons.YesNo);
+
+            if (System.Windows.Forms.DialogResult.No == result)
+                return;
+
+            _mdl.removeAllLevelChildren(_tPerson);
+        }
+    }
+}
