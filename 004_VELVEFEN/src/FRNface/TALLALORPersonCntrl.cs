@@ -322,14 +322,14 @@ namespace VELVEFEN
                 imageWidth = 10;
                 imageTitle = "";
 
-                if (FRNMLMPerson.Sex.FEMALE == _person.sex)
+                if (FRNMLMPerson.Sex.SEX_FEMALE == _person.sex)
                 {
                     gps.DrawImage(_model.femaleBM, orign.X + 5, orign.Y + 5);
                     imageHeight = _model.femaleBM.Height;
                     imageWidth = _model.femaleBM.Width;
                     imageTitle = "Her ";
                 }
-                else if (FRNMLMPerson.Sex.MALE == _person.sex)
+                else if (FRNMLMPerson.Sex.SEX_MALE == _person.sex)
                 {
                     gps.DrawImage(_model.maleBM, orign.X + 5, orign.Y + 5);
                     imageHeight = _model.maleBM.Height;
@@ -378,13 +378,13 @@ namespace VELVEFEN
                 gps.DrawImage(_model.capstoneBM, orign.X, orign.Y);
 
                 imageHeight = 25; // this is the message height
-                if (FRNMLMPerson.Sex.FEMALE == _person.sex)
+                if (FRNMLMPerson.Sex.SEX_FEMALE == _person.sex)
                 {
                     imageWidth = this.Width / 2 - _model.femaleBM.Width / 2;
                     gps.DrawImage(_model.femaleBM, orign.X + imageWidth, orign.Y + 40);
                     imageHeight = _model.femaleBM.Height;
                 }
-                else if (FRNMLMPerson.Sex.MALE == _person.sex)
+                else if (FRNMLMPerson.Sex.SEX_MALE == _person.sex)
                 {
                     imageWidth = this.Width / 2 - _model.maleBM.Width / 2;
                     gps.DrawImage(_model.maleBM, orign.X + imageWidth, orign.Y + 40);

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Reflection;
 using System.Drawing;
 
-namespace FRNResource
+namespace TALLALORResource
 {
 	public class FRNImages
 	{

@@ -1,0 +1,11 @@
+namespace TalmeRex
+{
+    public abstract class FRNMLMCommand
+    {
+        public FRNMLMCommand()
+        {
+        }
+
+        public abstract void execute();
+    }
+}
