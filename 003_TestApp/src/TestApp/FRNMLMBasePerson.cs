@@ -138,6 +138,7 @@ namespace AldeZo {
       for (int i = count-1; i >= 0; i--) {
         FRNMLMBasePerson fr = (FRNMLMBasePerson)childrenList[i];
         fr.level = fr.level - 1;
+        fr.father = this;
 
         _childrenList.Insert(index, childrenList[i]);
       }

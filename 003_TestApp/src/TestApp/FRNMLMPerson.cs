@@ -286,7 +286,7 @@ namespace AldeZo {
 
       ArrayList childList = getAllChildren();
       if (null == childList)
-        return;
+        childList = new ArrayList();
 
       double val = 0;
       foreach (FRNMLMPerson per in childList) {

@@ -40,6 +40,7 @@ namespace VELVEFEN
                 _person.modifiedCB += new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
                 _person.downLineModifiedCB += new FRNMLMPerson.downLineModifiedHandler(something_modifiedCB);
                 _tp = new ToolTip();
+                setToolTip();
             }
 
             _level = _model.getLevelAt(_person.level);

@@ -25,6 +25,7 @@ namespace TalmeRex
                 TALLALORLevelInfoCntrl row = new TALLALORLevelInfoCntrl();
                 row.levelName = "Level " + (_levelRows.Count + 1).ToString();
                 row.Location = new System.Drawing.Point(0, _levelRows.Count * row.Height);
+                row.TabIndex = _levelRows.Count;
                 _levelRows.Add(row);
                 levelsPanel.Controls.Add(row);
             }
