@@ -38,7 +38,7 @@ namespace VELVEFEN.Tests
             foreach (Form f in Application.OpenForms)
                 _known.Add(f);
 
-            _deadline = DateTime.Now.AddSeconds(30);
+            _deadline = DateTime.Now.AddSeconds(20);
             _timer.Interval = 100;
             _timer.Tick += new EventHandler(_timer_Tick);
             _timer.Start();
@@ -72,6 +72,19 @@ namespace VELVEFEN.Tests
 
         private void _timer_Tick(object sender, EventArgs e)
         {
+            if (DateTime.Now > _deadline)
+            {
+                foreach (Form f in _answered)
+                {
+                    if (f.Visible)
+                    {
+                        if (null == _error)
+                            _error = "window \"" + f.Text + "\" still open after its answer";
+                        f.Close();
+                    }
+                }
+            }
+
             Form form = null;
             foreach (Form f in Application.OpenForms)
             {
@@ -147,10 +160,10 @@ namespace VELVEFEN.Tests
             return null;
         }
 
-        // raises a protected On... event method of a control, as the mouse would
+        // raises a protected On... event method of a control, as the mouse or the window manager would
         public static void raise(Control cntrl, string method, EventArgs e)
         {
-            MethodInfo mi = typeof(Control).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo mi = cntrl.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
             mi.Invoke(cntrl, new object[] { e });
         }
 
@@ -291,7 +304,7 @@ namespace VELVEFEN.Tests
             {
                 foreach (Control c in f.Controls)
                 {
-                    if (typeof(ComboBox) == c.GetType() && 0 == ((ComboBox)c).Items.Count)
+                    if (typeof(ComboBox) == c.GetType() && ComboBoxStyle.DropDown == ((ComboBox)c).DropDownStyle)
                         c.Text = path;
                 }
                 click(f, button);
