@@ -47,7 +47,7 @@ namespace VELVEFEN.Tests
             Assert.Equal("Alice", carol.father.name);
             Assert.False(carol.isGross);
             Assert.Equal("Carol", FRNMLMFormDriver.member(form, "Dave").person.father.name);
-            Assert.Contains("City: Ogdenville", FRNMLMFormDriver.toolTip(FRNMLMFormDriver.member(form, "Carol")));
+            Assert.Contains("City: Shelbyville", FRNMLMFormDriver.toolTip(FRNMLMFormDriver.member(form, "Bob")));
             // 100 + 80 + 500 * 50 % * 5 % + 7.5
             Assert.Equal(200, FRNMLMFormDriver.root(form).downLine, 2);
         }

@@ -86,7 +86,7 @@ namespace VELVEFEN.Tests
         }
 
         [Fact]
-        public void insertBelowPutsTheNewLevelAfterTheClickedOne()
+        public void insertBelowAndAbovePutTheNewLevelBesideTheClickedOne()
         {
             FRNMLMFormDriver.writeSettings(false);
             FRNMLMMainForm form = FRNMLMFormDriver.start();
@@ -110,6 +110,17 @@ namespace VELVEFEN.Tests
             }
             Assert.Equal(7f, level(levels[1]).percentage);
             Assert.Equal(4, FRNMLMFormDriver.model(form).levelCount);
+
+            driver = new FRNMLMFormDriver(delegate(Form f)
+            {
+                FRNMLMFormDriver.setText(f, "nameTextBox", "Level 2b");
+                FRNMLMFormDriver.click(f, "OK");
+            });
+            driver.run(delegate() { FRNMLMFormDriver.contextMenu((Control)FRNMLMFormDriver.levelCntrls(form)[3], "Insert above"); });
+            levels = FRNMLMFormDriver.levelCntrls(form);
+            Assert.Equal("Level 2b", level(levels[3]).name);
+            Assert.Equal("Level 3", level(levels[4]).name);
+            Assert.Equal(5, level(levels[4]).level);
         }
 
         [Fact]
