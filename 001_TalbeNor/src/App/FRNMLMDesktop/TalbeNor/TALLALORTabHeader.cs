@@ -59,8 +59,9 @@ namespace TalbeNor
         {
             base.OnPaint(pe);
 
+            // the tab is drawn on the control's own background: no Region, for under Mono a header
+            // whose Region is set again at its next paint is not drawn any more
             createPath();
-            this.Region = new Region(_regionPath);
 
             Graphics g = pe.Graphics;
 
