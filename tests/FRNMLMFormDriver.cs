@@ -184,17 +184,6 @@ namespace VELVEFEN.Tests
             throw new Exception("no menu item " + itemText);
         }
 
-        public static bool menuEnabled(Control cntrl, string itemText)
-        {
-            raise(cntrl, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0));
-            foreach (MenuItem mi in cntrl.ContextMenu.MenuItems)
-            {
-                if (itemText == mi.Text.Replace("&", ""))
-                    return mi.Enabled;
-            }
-            return false;
-        }
-
         // the program's own start, in a test: CBUserSettings.xml as given, the static settings as a new process has them
         public static void writeSettings(bool showTips)
         {
