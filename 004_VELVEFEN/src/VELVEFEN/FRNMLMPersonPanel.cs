@@ -71,7 +71,9 @@ namespace VELVEFEN
 
 			PrintPreviewDialog ppd	=	new PrintPreviewDialog();
 			ppd.Document			=	_printDoc;
+			PrintController pc		=	_printDoc.PrintController;
 			ppd.ShowDialog();
+			_printDoc.PrintController	=	pc;		// Mono's preview leaves its own controller on the document
 			
 		}
 
