@@ -41,5 +41,28 @@ namespace VELVEFEN.Tests
                 Thread.Sleep(500);
             Assert.Equal(before + 1, completedJobs());
         }
+
+        [Fact]
+        public void printPreviewAfterPrintSendsNoJobToThePrinter()
+        {
+            FRNMLMFormDriver.writeSettings(false);
+            FRNMLMMainForm form = FRNMLMFormDriver.start();
+            FRNMLMFormDriver.newPlan(form, "10", "5");
+
+            int before = completedJobs();
+            FRNMLMFormDriver driver = new FRNMLMFormDriver(FRNMLMFormDriver.answer("OK"), FRNMLMFormDriver.answer("OK"));
+            driver.run(delegate() { FRNMLMFormDriver.menu(form, "Print"); });
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            while (completedJobs() == before && DateTime.Now < deadline)
+                Thread.Sleep(500);
+            Assert.Equal(before + 1, completedJobs());
+
+            driver = new FRNMLMFormDriver(delegate(Form f) { f.Close(); });
+            driver.run(delegate() { FRNMLMFormDriver.menu(form, "Print Preview"); });
+            form.Dispose();
+
+            Thread.Sleep(10000);
+            Assert.Equal(before + 1, completedJobs());
+        }
     }
 }

@@ -72,8 +72,9 @@ namespace VELVEFEN
 			PrintPreviewDialog ppd	=	new PrintPreviewDialog();
 			ppd.Document			=	_printDoc;
 			PrintController pc		=	_printDoc.PrintController;
+			_printDoc.PrintController	=	null;		// Mono's preview keeps a controller left by the Print dialog
 			ppd.ShowDialog();
-			_printDoc.PrintController	=	pc;		// Mono's preview leaves its own controller on the document
+			_printDoc.PrintController	=	pc;		// and leaves its own controller on the document
 			
 		}
 
