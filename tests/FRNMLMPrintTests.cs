@@ -20,6 +20,14 @@ namespace VELVEFEN.Tests
             return output.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries).Length;
         }
 
+        // waits up to 30 s for the printer to complete a job after the given count
+        private static void waitForJobAfter(int before)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            while (completedJobs() == before && DateTime.Now < deadline)
+                Thread.Sleep(500);
+        }
+
         [Fact]
         public void printAfterPrintPreviewSendsAJobToThePrinter()
         {
@@ -36,9 +44,7 @@ namespace VELVEFEN.Tests
             driver.run(delegate() { FRNMLMFormDriver.menu(form, "Print"); });
             form.Dispose();
 
-            DateTime deadline = DateTime.Now.AddSeconds(30);
-            while (completedJobs() == before && DateTime.Now < deadline)
-                Thread.Sleep(500);
+            waitForJobAfter(before);
             Assert.Equal(before + 1, completedJobs());
         }
 
@@ -52,9 +58,7 @@ namespace VELVEFEN.Tests
             int before = completedJobs();
             FRNMLMFormDriver driver = new FRNMLMFormDriver(FRNMLMFormDriver.answer("OK"), FRNMLMFormDriver.answer("OK"));
             driver.run(delegate() { FRNMLMFormDriver.menu(form, "Print"); });
-            DateTime deadline = DateTime.Now.AddSeconds(30);
-            while (completedJobs() == before && DateTime.Now < deadline)
-                Thread.Sleep(500);
+            waitForJobAfter(before);
             Assert.Equal(before + 1, completedJobs());
 
             driver = new FRNMLMFormDriver(delegate(Form f) { f.Close(); });
