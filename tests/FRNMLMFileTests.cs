@@ -1,12 +1,27 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using AldeZo;
 using Xunit;
 
 namespace VELVEFEN.Tests
 {
+    // a type that is no part of a plan; counts the objects of it that a reader builds
+    [Serializable]
+    public class FRNMLMForeignObject
+    {
+        public static int built = 0;
+
+        [OnDeserializing]
+        private void onDeserializing(StreamingContext ctxt)
+        {
+            built++;
+        }
+    }
+
     public class FRNMLMFileTests
     {
         private static string tempFile()
@@ -50,6 +65,44 @@ namespace VELVEFEN.Tests
             Assert.Contains("City: Shelbyville", FRNMLMFormDriver.toolTip(FRNMLMFormDriver.member(form, "Bob")));
             // 100 + 80 + 500 * 50 % * 5 % + 7.5
             Assert.Equal(200, FRNMLMFormDriver.root(form).downLine, 2);
+        }
+
+        private static void writeObjects(string path, params object[] objs)
+        {
+            Stream strm = File.Create(path);
+            foreach (object obj in objs)
+                new BinaryFormatter().Serialize(strm, obj);
+            strm.Close();
+        }
+
+        [Fact]
+        public void aFileWithAnotherTypeIsRefusedBeforeAnObjectOfItIsBuilt()
+        {
+            string path = tempFile();
+            writeObjects(path, new FRNMLMForeignObject());
+            FRNMLMForeignObject.built = 0;
+            FRNMLMFormDriver.writeSettings(false);
+            Assert.Throws<SerializationException>(delegate() { FRNMLMFormDriver.start(path); });
+
+            FRNMLMMainForm form = FRNMLMFormDriver.start();
+            FRNMLMFormDriver driver = new FRNMLMFormDriver(FRNMLMFormDriver.fileDialog(path, "Open"));
+            Assert.Throws<SerializationException>(delegate() { driver.run(delegate() { FRNMLMFormDriver.menu(form, "Open"); }); });
+            form.Dispose();
+
+            // a plan of one level whose level is another type, read with the caller's formatter
+            TALLALORModel mdl = new TALLALORModel();
+            mdl.addLevel(new FRNMLMLevel(), null);
+            mdl.filename = path;
+            mdl.save();
+            writeObjects(path, mdl, new FRNMLMForeignObject());
+            Stream strm = File.OpenRead(path);
+            BinaryFormatter bftr = new BinaryFormatter();
+            TALLALORModel read = (TALLALORModel)bftr.Deserialize(strm);
+            Assert.Throws<SerializationException>(delegate() { read.read(bftr, strm); });
+            strm.Close();
+
+            Assert.Equal(0, FRNMLMForeignObject.built);
+            File.Delete(path);
         }
 
         [Fact]

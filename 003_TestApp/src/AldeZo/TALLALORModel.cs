@@ -391,6 +391,7 @@ namespace AldeZo
 		{
 			if( null == bftr || null == strm )
 				return;
+			bftr.Binder = new TALLALORModelBinder();	// the levels and members only
 			FRNMLMLevel lastLvl = null;
 			for( int i = 0 ; i < _4serLevelCount ; i++ )
 			{

@@ -866,14 +866,21 @@ namespace VELVEFEN
             if(null == (object)filename)
                 return;
 
-            Stream fileStream = File.Open(filename, FileMode.Open);
+            Stream fileStream = File.Open(filename, FileMode.Open, FileAccess.Read);
+            TALLALORModel model = null;
+            try
+            {
+                BinaryFormatter formatterIn = new BinaryFormatter();
+                formatterIn.Binder = new TALLALORModelBinder();
 
-            BinaryFormatter formatterIn = new BinaryFormatter();
-
-            TALLALORModel model = (TALLALORModel)formatterIn.Deserialize(fileStream);
-            cCmd_modelReadCB(model, null);
-            model.read(formatterIn, fileStream);
-            fileStream.Close();
+                model = (TALLALORModel)formatterIn.Deserialize(fileStream);
+                cCmd_modelReadCB(model, null);
+                model.read(formatterIn, fileStream);
+            }
+            finally
+            {
+                fileStream.Close();
+            }
             model.filename = filename;
 
             setTitle();
@@ -1167,12 +1174,18 @@ namespace VELVEFEN
             _model = null;
 
             Stream fileStream = qth.fileStream;
-            BinaryFormatter formatterIn = new BinaryFormatter();
+            try
+            {
+                BinaryFormatter formatterIn = new BinaryFormatter();
 
-            TALLALORModel model = (TALLALORModel)formatterIn.Deserialize(fileStream);
-            cCmd_modelReadCB(model, null);
-            model.read(formatterIn, fileStream);
-            fileStream.Close();
+                TALLALORModel model = (TALLALORModel)formatterIn.Deserialize(fileStream);
+                cCmd_modelReadCB(model, null);
+                model.read(formatterIn, fileStream);
+            }
+            finally
+            {
+                fileStream.Close();
+            }
 
             enableDisableMenu();
         }

@@ -16,15 +16,23 @@ namespace TalmeRex
             if (System.Windows.Forms.DialogResult.OK != dlg.ShowDialog())
                 return;
 
-            System.IO.Stream s = System.IO.File.Open(dlg.FileName, System.IO.FileMode.Open);
-            System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            AldeZo.TALLALORModel mlmModel = (AldeZo.TALLALORModel)f.Deserialize(s);
+            System.IO.Stream s = System.IO.File.Open(dlg.FileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            AldeZo.TALLALORModel mlmModel = null;
+            try
+            {
+                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter f = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                f.Binder = new AldeZo.TALLALORModelBinder();
+                mlmModel = (AldeZo.TALLALORModel)f.Deserialize(s);
 
-            if( null != modelReadCB)
-                modelReadCB(mlmModel, null);
+                if( null != modelReadCB)
+                    modelReadCB(mlmModel, null);
 
-            mlmModel.read(f, s);
-            s.Close();
+                mlmModel.read(f, s);
+            }
+            finally
+            {
+                s.Close();
+            }
             mlmModel.filename = dlg.FileName;
         }
 
