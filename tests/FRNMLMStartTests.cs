@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 using Xunit;
 
@@ -36,6 +37,21 @@ namespace VELVEFEN.Tests
             Application.DoEvents();
             Assert.True(splash.IsDisposed);
             form.Close();
+        }
+
+        [Fact]
+        public void aDamagedSettingsFileStartsWithTheDefaultsAndExitWritesItAnew()
+        {
+            string settings = AppDomain.CurrentDomain.BaseDirectory + "CBUserSettings.xml";
+            File.WriteAllText(settings, "<?xml version=\"1.0\"?>\n<CBSett");
+            FRNMLMMainForm form = FRNMLMFormDriver.start();
+            new FRNMLMFormDriver().run(delegate()
+            {
+                form.Show();
+                FRNMLMFormDriver.raise(form, "OnActivated", EventArgs.Empty);
+                form.Close();
+            });
+            Assert.Contains("show=\"True\"", File.ReadAllText(settings));
         }
     }
 }

@@ -554,7 +554,18 @@ namespace VELVEFEN
             cXmlTxtRdr.XmlResolver = null;
 
             XmlDocument cXmlDoc = new XmlDocument();
-            cXmlDoc.Load(cXmlTxtRdr);
+            try
+            {
+                cXmlDoc.Load(cXmlTxtRdr);
+            }
+            catch(XmlException)
+            {
+                return;     // a damaged file keeps the defaults, as a missing one; exit writes it anew
+            }
+            finally
+            {
+                cXmlTxtRdr.Close();
+            }
 
             XmlNode cDocEle = cXmlDoc.DocumentElement;
             bDocExists = !(null == (object)cDocEle);
@@ -582,8 +593,6 @@ namespace VELVEFEN
                 _tipsNotShownYet = true;
             else
                 _showTips = false;
-
-            cXmlTxtRdr.Close();
         } // readCBSettings(){
 
 
