@@ -126,5 +126,18 @@ namespace VELVEFEN.Tests
             Assert.Same(person(form, "Alice"), person(form, "Carol").father);
             Assert.Equal(3, person(form, "Dave").level);
         }
+
+        [Fact]
+        public void aMemberPastedToAnotherLevelFollowsThatLevel()
+        {
+            FRNMLMMainForm form = plan();
+            FRNMLMFormDriver.contextMenu(FRNMLMFormDriver.member(form, "Carol"), "Cut");
+            FRNMLMFormDriver.contextMenu(FRNMLMFormDriver.member(form, "New Member"), "Paste");
+            Assert.Equal(1, person(form, "Carol").level);
+
+            FRNMLMFormDriver.model(form).getLevelAt(1).percentageStr = "20";
+            Assert.Equal(20f, person(form, "Carol").percentage);
+            Assert.Equal(460, FRNMLMFormDriver.root(form).downLine, 2);
+        }
     }
 }

@@ -343,7 +343,7 @@ namespace AldeZo
 				return;
 			prepare4Serialization();
 				
-			Stream strm = File.Open(_filename, FileMode.OpenOrCreate);
+			Stream strm = File.Open(_filename, FileMode.Create);
 			BinaryFormatter bftr = new BinaryFormatter();
 			bftr.Serialize(strm, this);
 			if( null != _levelHead )
@@ -529,6 +529,7 @@ namespace AldeZo
 				new Rectangle(0, 0, sinkBM.Width, sinkBM.Height),
 				0, 0, sourceBM.Width, sourceBM.Height, GraphicsUnit.Pixel);
 			g.Dispose();
+			sourceBM.Dispose();
 		}
 
 		public Bitmap maleBM

@@ -191,9 +191,9 @@ namespace AldeZo {
         return -1;
 
       // calculate
-      int inter = 0;
-      int decimalPart = 0;
-      int round = 1;
+      double inter = 0;
+      double decimalPart = 0;
+      double round = 1;
       bool pointCome = false;
       for (int i = 0; i < len; i++) {
         char ch = str[i];
@@ -210,7 +210,7 @@ namespace AldeZo {
           }
         }
       }
-      return inter + (float)decimalPart / (float)round;
+      return (float)(inter + decimalPart / round);
     }
 
     // valid percentage has at most 2 digits before the point, or is 100
@@ -248,7 +248,7 @@ namespace AldeZo {
           continue;
         }
         int nch = (int)ch;
-        if (nch < '0' || nch > ':')
+        if (nch < '0' || nch > '9')
           return false;
       }
 

@@ -59,11 +59,15 @@ namespace AldeZo {
     }
 
     public void resetLevelInfo(FRNMLMLevel lvl) {
+      // follow the new level's changes, no longer the old one's
+      if (null != _level)
+        _level.levelInfoModifiedCB -= new FRNMLMLevel.levelInfoModifiedHandler(_level_levelInfoModifiedCB);
       setLevel(lvl);
 
       if (null == lvl)
         return;
 
+      lvl.levelInfoModifiedCB += new FRNMLMLevel.levelInfoModifiedHandler(_level_levelInfoModifiedCB);
       level = lvl.level;
       percentage = lvl.percentage;
       netPercentage = lvl.netPercentage;
@@ -163,9 +167,9 @@ namespace AldeZo {
         return -1;
 
       // calculate
-      int inter = 0;
-      int decimalPart = 0;
-      int round = 1;
+      double inter = 0;
+      double decimalPart = 0;
+      double round = 1;
       bool pointCome = false;
       for (int i = 0; i < len; i++) {
         char ch = str[i];
@@ -206,7 +210,7 @@ namespace AldeZo {
           continue;
         }
         int nch = (int)ch;
-        if (nch < '0' || nch > ':')
+        if (nch < '0' || nch > '9')
           return false;
       }
 
