@@ -49,6 +49,22 @@ namespace VELVEFEN.Tests
         }
 
         [Fact]
+        public void aPlanWithoutLevelsPrintsABlankPage()
+        {
+            FRNMLMFormDriver.writeSettings(false);
+            FRNMLMMainForm form = FRNMLMFormDriver.start();
+            new FRNMLMFormDriver(FRNMLMFormDriver.answer("Cancel")).run(delegate() { FRNMLMFormDriver.menu(form, "New"); });
+
+            int before = completedJobs();
+            FRNMLMFormDriver driver = new FRNMLMFormDriver(FRNMLMFormDriver.answer("OK"), FRNMLMFormDriver.answer("OK"));
+            driver.run(delegate() { FRNMLMFormDriver.menu(form, "Print"); });
+            form.Dispose();
+
+            waitForJobAfter(before);
+            Assert.Equal(before + 1, completedJobs());
+        }
+
+        [Fact]
         public void printPreviewAfterPrintSendsNoJobToThePrinter()
         {
             FRNMLMFormDriver.writeSettings(false);

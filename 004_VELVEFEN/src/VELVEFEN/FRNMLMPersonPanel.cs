@@ -75,18 +75,21 @@ namespace VELVEFEN
 			_printDoc.PrintController	=	null;		// Mono's preview keeps a controller left by the Print dialog
 			ppd.ShowDialog();
 			_printDoc.PrintController	=	pc;		// and leaves its own controller on the document
+			ppd.Dispose();
 			
 		}
 
 		// event handler to the window's print.
 		private void _model_printCB(object parent, EventArgs e)
 		{
+			_printImage	=	_model.printImage;
 			initPrint();
 			
 			if(null==_printDoc)return;
 			PrintDialog pg			=	new PrintDialog();
 			pg.Document				=	_printDoc;
 			if(pg.ShowDialog()==DialogResult.OK)_printDoc.Print();
+			pg.Dispose();
 		}
 		
 		// create the print document with landscape page settings
@@ -105,6 +108,7 @@ namespace VELVEFEN
 			PageSetupDialog ps	=	new PageSetupDialog();
 			ps.Document			=	_printDoc;
 			ps.ShowDialog();
+			ps.Dispose();
 
 			
 			// set to the two handlers here
@@ -152,6 +156,12 @@ namespace VELVEFEN
 			}
 			// filter from these controls which are printable to this page
 			ArrayList toBePrintedCntrlList		=	getPagePrintableControls(lst, pageWidth);
+			if(null==toBePrintedCntrlList)
+			{
+				// no member, or no level fits this page: no other page would take the rest either
+				_currPrintIndex		=	getNumLevels()+1;
+				return;
+			}
 
 			// whose printable controls were gotten, and print them
 			foreach(TALLALORPersonCntrl cntrl in toBePrintedCntrlList)
@@ -247,6 +257,7 @@ namespace VELVEFEN
 				if(fpc.person==person)
 				{
 					this.Controls.Remove(fpc);
+					fpc.Dispose();
 					break;
 				}
 			}
@@ -525,7 +536,7 @@ namespace VELVEFEN
 			Point p1				=	new Point(cntrl.Location.X+cntrl.Width/2, cntrl.Location.Y+cntrl.Height);
 			Point p2				=	new Point(p1.X, p1.Y+_YSpacing/2);
 			if(0==cntrl.person.level)p2	=	new Point(p1.X, p1.Y+_YSpacing);
-			Pen pen					=	new Pen(Color.Black,1);
+			Pen pen					=	Pens.Black;
 			gps.DrawLine(pen, p1, p2);
 
 			// draw the children's lines
@@ -558,7 +569,7 @@ namespace VELVEFEN
 		{
 			if(null==cntrl)return;
 
-			Pen pen					=	new Pen(Color.Black,1);
+			Pen pen					=	Pens.Black;
 
 			if(0!=cntrl.person.level)
 			{
