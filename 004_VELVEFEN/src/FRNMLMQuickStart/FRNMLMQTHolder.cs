@@ -11,7 +11,7 @@ namespace FRNMLMQuickStart
     {
         private string _resourceName = null;
         private Bitmap _image = null;
-        private Font _cfont = new Font("Ariel", 9, FontStyle.Bold);
+        private Font _cfont = new Font("Arial", 9, FontStyle.Bold);
         private Brush _fontBrush = Brushes.Green;
         private System.ComponentModel.IContainer components = null;
 
@@ -47,6 +47,8 @@ namespace FRNMLMQuickStart
             {
                 components.Dispose();
             }
+            if (disposing)
+                _cfont.Dispose();
             base.Dispose(disposing);
         }
 

@@ -12,8 +12,8 @@ namespace VELVEFEN
         #region Member Variables
         private FRNMLMPerson _person = null;
         private FRNMLMLevel _level = null;
-        private Font _cfont = new Font("Ariel", 9, FontStyle.Bold);
-        private Font _csmallfont = new Font("Ariel", 8, FontStyle.Bold);
+        private Font _cfont = new Font("Arial", 9, FontStyle.Bold);
+        private Font _csmallfont = new Font("Arial", 8, FontStyle.Bold);
         private Brush _fontBrush = Brushes.Green;
         private int _marigin = 5;
         private Bitmap _currentBM = null;
@@ -98,6 +98,7 @@ namespace VELVEFEN
             if (System.Windows.Forms.MouseButtons.Right != e.Button) return;
             if (null == _person) return;
 
+            if (null != this.ContextMenu) this.ContextMenu.Dispose();
             this.ContextMenu = new System.Windows.Forms.ContextMenu();
             insertmemberMenu = new System.Windows.Forms.MenuItem();
             insertmemberMenu.Text = "&Insert member";
@@ -410,6 +411,20 @@ namespace VELVEFEN
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                // the person and the level live on in the model: let them no longer call this control
+                if (null != _person)
+                {
+                    _person.modifiedCB -= new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
+                    _person.downLineModifiedCB -= new FRNMLMPerson.downLineModifiedHandler(something_modifiedCB);
+                }
+                if (null != _level) _level.modifiedCB -= new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
+                if (null != _tp) _tp.Dispose();
+                if (null != this.ContextMenu) this.ContextMenu.Dispose();
+                _cfont.Dispose();
+                _csmallfont.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -28,6 +28,13 @@ namespace VELVEFEN
 				{
 					components.Dispose();
 				}
+				// the level lives on in the model: let it no longer call this control
+				if (null!=_level)
+					_level.modifiedCB-=new FRNMLMBasePerson.modifiedHandler(_level_modifiedCB);
+				if (null!=ContextMenu)
+					ContextMenu.Dispose();
+				_cfont.Dispose();
+				_csmallfont.Dispose();
 			}
 			base.Dispose( disposing );
 		}
@@ -46,8 +53,8 @@ namespace VELVEFEN
         
 		//Member vars
 		string			_netRgross="Gross";
-		System.Drawing.Font		_cfont=new System.Drawing.Font ("Ariel",9,FontStyle.Bold);
-		System.Drawing.Font		_csmallfont=new System.Drawing.Font ("Ariel",8,FontStyle.Bold);
+		System.Drawing.Font		_cfont=new System.Drawing.Font ("Arial",9,FontStyle.Bold);
+		System.Drawing.Font		_csmallfont=new System.Drawing.Font ("Arial",8,FontStyle.Bold);
 		System.Drawing.Brush	_fontBrush=Brushes.Green;
 		AldeZo.FRNMLMLevel _level=null;
 		AldeZo.TALLALORModel	_mdl=null;
@@ -96,6 +103,8 @@ namespace VELVEFEN
 
 			if (MouseButtons.Right!=e.Button)
 				return;
+			if (null!=ContextMenu)
+				ContextMenu.Dispose();
 			ContextMenu=new System.Windows.Forms.ContextMenu();
 			mi=new MenuItem();
 			mi.Text="Insert &above";

@@ -18,6 +18,7 @@ namespace TalmeRex
 
             FRNMLMLevelDlg dlg = new FRNMLMLevelDlg(_level, _mdl);
             dlg.ShowDialog();
+            dlg.Dispose();
         }
     }
 }
