@@ -55,6 +55,8 @@ namespace TalbeNor
         private void TALLALORTabControl_Resize(object sender, EventArgs e)
         {
             locateControls();
+            if (null != _activeTControl)
+                this.activeTabPage = _activeTControl;   // fit the page to the new size
             Invalidate();
         }
 
@@ -170,7 +172,10 @@ namespace TalbeNor
             _bPoints.Add(new PointF(bWidth, _YSpacing + _tabHeadY));
             _borderPath.AddLines(_bPoints.ToArray());
 
-            g.DrawPath(new Pen(_borderBrush, 1), _borderPath);
+            Pen pen = new Pen(_borderBrush, 1);
+            g.DrawPath(pen, _borderPath);
+            pen.Dispose();
+            _borderPath.Dispose();
 
         }
 

@@ -16,8 +16,8 @@ namespace TalbeNor
          private GraphicsPath _borderPath = new GraphicsPath();
          private List<PointF> _rPoints = new List<PointF>();
          private List<PointF> _dPoints = new List<PointF>();
-         private Font _cfont = new Font("Ariel", 8);
-         private Font _cboldfont = new Font("Ariel", 8, FontStyle.Bold);
+         private Font _cfont = new Font("Arial", 8);
+         private Font _cboldfont = new Font("Arial", 8, FontStyle.Bold);
 
          private Brush _Brush = Brushes.Black;
          private Brush _fontBrush = Brushes.Black;
@@ -70,9 +70,14 @@ namespace TalbeNor
             LinearGradientBrush gb = new LinearGradientBrush(rect, Color.LightBlue, this.BackColor, LinearGradientMode.Vertical);
 
             g.FillRectangle(gb, rect);
+            gb.Dispose();
 
             if(null != _borderPath)
-                g.DrawPath(new Pen(_Brush, 1), _borderPath);
+            {
+                Pen pen = new Pen(_Brush, 1);
+                g.DrawPath(pen, _borderPath);
+                pen.Dispose();
+            }
 
             if (null != _pageControl)
             {
@@ -158,8 +163,7 @@ namespace TalbeNor
                 if (null != _prevTHeader)
                 {
                     _prevTHeader.isNextActive = value;
-                    if (!_prevTHeader.isNextActive)
-                        _prevTHeader.Invalidate();
+                    _prevTHeader.Invalidate();
                 }
             }
 
