@@ -37,7 +37,7 @@ namespace VELVEFEN.Tests
             driver.run(delegate() { FRNMLMFormDriver.menu(form, "About"); });
 
             Assert.Equal("About Commission banker 2.0", driver.captions[0]);
-            Assert.Contains("Commission Banker was created", ((TalbeNorCntrl)pages[0]).richTextBox1.Text);
+            Assert.Contains("Commission Banker was created", ((FRNMLMAboutCntrl)pages[0]).richTextBox1.Text);
             Assert.Contains("Lead Architect", ((FRNMLMCreditsCntrl)pages[1]).richTextBox1.Text);
             form.Dispose();
         }

@@ -29,7 +29,7 @@ namespace AldeZo
         private Bitmap          _postitFlagedBM = null;
         private Bitmap          _postitWMBM = null;
         private Bitmap          _postitWMFlagedBM = null;
-		private TALLALORCilpBoard	_clipBoard = new TALLALORCilpBoard();
+		private TALLALORClipBoard	_clipBoard = new TALLALORClipBoard();
 		private bool			_mdlModified = false;
 		
 		private int		_4serLevelCount = 0;	// for loading TALLALOR model

@@ -1110,7 +1110,7 @@ namespace VELVEFEN
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            TalbeNorDlg aDlg = new TalbeNor.TalbeNorDlg();
+            FRNMLMAboutDlg aDlg = new TalbeNor.FRNMLMAboutDlg();
 
             aDlg.ShowDialog();
         }

@@ -2,11 +2,11 @@ using System.Windows.Forms;
 
 namespace TalbeNor
 {
-    public class TalbeNorCntrl : UserControl
+    public class FRNMLMAboutCntrl : UserControl
     {
         private RichTextBox _richTextBox1 = null;
 
-        public TalbeNorCntrl()
+        public FRNMLMAboutCntrl()
         {
             InitializeComponent();
         }
@@ -41,10 +41,10 @@ namespace TalbeNor
             this._richTextBox1.ReadOnly = true;
             this._richTextBox1.TabIndex = 0;
             // 
-            // TalbeNorCntrl
+            // FRNMLMAboutCntrl
             // 
             this.Controls.Add(this._richTextBox1);
-            this.Name = "TalbeNorCntrl";
+            this.Name = "FRNMLMAboutCntrl";
             this.Size = new System.Drawing.Size(150, 150);
             this.ResumeLayout(false);
         }

@@ -3,7 +3,7 @@ using System.Collections;
 
 namespace AldeZo {
   // Used for copy and paste
-  public class TALLALORCilpBoard {
+  public class TALLALORClipBoard {
     #region Private Members
 
     private ArrayList _objList = new ArrayList();
@@ -13,7 +13,7 @@ namespace AldeZo {
 
     #region Public Members
 
-    public TALLALORCilpBoard() {
+    public TALLALORClipBoard() {
     }
 
     public void init() {

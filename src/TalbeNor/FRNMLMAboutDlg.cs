@@ -6,15 +6,15 @@ using System.Windows.Forms;
 
 namespace TalbeNor
 {
-    public class TalbeNorDlg : Form
+    public class FRNMLMAboutDlg : Form
     {
         private FRNMLMSupportCntrl sPg;
-        private TalbeNorCntrl aPg;
+        private FRNMLMAboutCntrl aPg;
         private FRNMLMCreditsCntrl cPg;
 
         private TALLALORTabControl _tabCntrl = null;
 
-        public TalbeNorDlg()
+        public FRNMLMAboutDlg()
         {
             this.myInitializeComponent();
             this.InitializeComponent();
@@ -30,7 +30,7 @@ namespace TalbeNor
             this.cPg.Name = "Credits";
             this.cPg.richTextBox1.Text = "We would like to take a moment to introduce the people who brought you Commission Banker...\n\nAlex Sample • Project Manager\n\nJordan Example • Corporate Relations\n\nCasey Placeholder • Lead Architect/Developer\n\nWith special thanks to Robin and Sam.";
             this._tabCntrl.activeTabPage = this.sPg;
-            Resize += new EventHandler(TalbeNorDlg_Resize);
+            Resize += new EventHandler(FRNMLMAboutDlg_Resize);
         }
 
         private void richTextBox1_LinkClicked(object sender, LinkClickedEventArgs e)
@@ -38,7 +38,7 @@ namespace TalbeNor
             System.Diagnostics.Process.Start(e.LinkText);
         }
 
-        private void TalbeNorDlg_Resize(object sender, EventArgs e)
+        private void FRNMLMAboutDlg_Resize(object sender, EventArgs e)
         {
             this.Size = new Size(300, 300);
         }
@@ -64,7 +64,7 @@ namespace TalbeNor
         private void myInitializeComponent()
         {
             this.sPg = new FRNMLMSupportCntrl();
-            this.aPg = new TalbeNorCntrl();
+            this.aPg = new FRNMLMAboutCntrl();
             this.cPg = new FRNMLMCreditsCntrl();
 
             System.Collections.ArrayList cntrls = new System.Collections.ArrayList();
@@ -114,7 +114,7 @@ namespace TalbeNor
 
 
             // 
-            // TalbeNorDlg
+            // FRNMLMAboutDlg
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -123,7 +123,7 @@ namespace TalbeNor
             this.Controls.Add(this._tabCntrl);
         this.MaximizeBox = false;
         this.MinimizeBox = false;
-        this.Name = "TalbeNorDlg";
+        this.Name = "FRNMLMAboutDlg";
         this.ShowIcon = false;
         this.ShowInTaskbar = false;
         this.Text = "About Commission banker 2.0";
