@@ -15,7 +15,7 @@ namespace VELVEFEN
         private Font _cfont = new Font("Arial", 9, FontStyle.Bold);
         private Font _csmallfont = new Font("Arial", 8, FontStyle.Bold);
         private Brush _fontBrush = Brushes.Green;
-        private int _marigin = 5;
+        private int _margin = 5;
         private Bitmap _currentBM = null;
         private ToolTip _tp = null;
         private string _ttp = "";
@@ -37,8 +37,8 @@ namespace VELVEFEN
 
             if (null != _person)
             {
-                _person.modifiedCB += new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
-                _person.downLineModifiedCB += new FRNMLMPerson.downLineModifiedHandler(something_modifiedCB);
+                _person.modifiedCB += new FRNMLMBasePerson.modifiedHandler(personOrLevel_modifiedCB);
+                _person.downLineModifiedCB += new FRNMLMPerson.downLineModifiedHandler(personOrLevel_modifiedCB);
                 _tp = new ToolTip();
                 setToolTip();
             }
@@ -49,7 +49,7 @@ namespace VELVEFEN
                 if (null != _level)
                 {
                     this.Size = new System.Drawing.Size(200, 85);
-                    _level.modifiedCB += new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
+                    _level.modifiedCB += new FRNMLMBasePerson.modifiedHandler(personOrLevel_modifiedCB);
                 }
                 else this.Size = new System.Drawing.Size(200, 140);
             }
@@ -58,7 +58,7 @@ namespace VELVEFEN
                 if (null != _level)
                 {
                     this.Size = new System.Drawing.Size(120, 120);
-                    _level.modifiedCB += new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
+                    _level.modifiedCB += new FRNMLMBasePerson.modifiedHandler(personOrLevel_modifiedCB);
                 }
                 else this.Size = new System.Drawing.Size(400, 200);
             }
@@ -67,7 +67,7 @@ namespace VELVEFEN
             else _currentBM = _model.postitBM;
         }
 
-        private void something_modifiedCB(object obj, System.EventArgs e)
+        private void personOrLevel_modifiedCB(object obj, System.EventArgs e)
         {
             if (true == _person.isFlagged) _currentBM = _model.postitFlagedBM;
             else _currentBM = _model.postitBM;
@@ -80,7 +80,6 @@ namespace VELVEFEN
         {
             if (null == _tp) return;
 
-            _ttp = "";
             _ttp = "DOB: " + _person.dob.ToShortDateString();
 
             if (0 < _person.city.Length) _ttp += "\nCity: " + _person.city;
@@ -229,7 +228,6 @@ namespace VELVEFEN
             System.Collections.ArrayList al = null;
             if (null != panel) al = panel.getAllChildrenControl(this);
             if (null == al) return;
-            int count = al.Count;
             foreach (TALLALORPersonCntrl cntrl in al) cntrl.hilight(flg);
         }
 
@@ -258,7 +256,7 @@ namespace VELVEFEN
             paint_print(gps, p, true);
         }
 
-        public void paint_print(Graphics gps, System.Drawing.Point orign, bool printImage)
+        public void paint_print(Graphics gps, System.Drawing.Point origin, bool printImage)
         {
             int lineCount = 1;
             uint fontHeight = 10;
@@ -273,7 +271,7 @@ namespace VELVEFEN
 
             if (null == _level)
             {
-                paintLevel0(gps, orign);
+                paintLevel0(gps, origin);
                 return;
             }
 
@@ -287,20 +285,20 @@ namespace VELVEFEN
 
                 if (_currentBM != null && true == printImage)
                 {
-                    gps.DrawImage(_currentBM, orign.X, orign.Y);
+                    gps.DrawImage(_currentBM, origin.X, origin.Y);
                 }
 
-                gps.DrawString(_person.name, _cfont, _fontBrush, orign.X + _marigin, orign.Y + _marigin + fontHeight * (lineCount - 1));
+                gps.DrawString(_person.name, _cfont, _fontBrush, origin.X + _margin, origin.Y + _margin + fontHeight * (lineCount - 1));
                 lineCount++;
 
-                gps.DrawString(_level.name, _cfont, _fontBrush, orign.X + _marigin, orign.Y + _marigin + fontHeight * (lineCount - 1));
+                gps.DrawString(_level.name, _cfont, _fontBrush, origin.X + _margin, origin.Y + _margin + fontHeight * (lineCount - 1));
                 lineCount++;
 
                 float percent = _person.percentage;
                 str = percent.ToString() + "% ";
                 if (true == _person.isGross) str += "Gross to You";
                 else str += "Net to You";
-                gps.DrawString(str, _cfont, _fontBrush, orign.X + _marigin, orign.Y + _marigin + fontHeight * (lineCount - 1));
+                gps.DrawString(str, _cfont, _fontBrush, origin.X + _margin, origin.Y + _margin + fontHeight * (lineCount - 1));
                 lineCount++;
 
                 if (false == _person.isGross)
@@ -308,14 +306,14 @@ namespace VELVEFEN
                     str = "Net: ";
                     percent = _person.netPercentage;
                     str += percent.ToString() + "% Gross";
-                    gps.DrawString(str, _cfont, _fontBrush, orign.X + _marigin, orign.Y + _marigin + fontHeight * (lineCount - 1));
+                    gps.DrawString(str, _cfont, _fontBrush, origin.X + _margin, origin.Y + _margin + fontHeight * (lineCount - 1));
                     lineCount++;
                 }
 
                 str = "Sales: ";
                 double money = _person.sales;
                 str += money.ToString();
-                gps.DrawString(str, _cfont, _fontBrush, orign.X + _marigin, orign.Y + _marigin + fontHeight * (lineCount - 1));
+                gps.DrawString(str, _cfont, _fontBrush, origin.X + _margin, origin.Y + _margin + fontHeight * (lineCount - 1));
                 lineCount++;
             }
             else
@@ -326,19 +324,19 @@ namespace VELVEFEN
 
                 if (FRNMLMPerson.Sex.SEX_FEMALE == _person.sex)
                 {
-                    gps.DrawImage(_model.femaleBM, orign.X + 5, orign.Y + 5);
+                    gps.DrawImage(_model.femaleBM, origin.X + 5, origin.Y + 5);
                     imageHeight = _model.femaleBM.Height;
                     imageWidth = _model.femaleBM.Width;
                     imageTitle = "Her ";
                 }
                 else if (FRNMLMPerson.Sex.SEX_MALE == _person.sex)
                 {
-                    gps.DrawImage(_model.maleBM, orign.X + 5, orign.Y + 5);
+                    gps.DrawImage(_model.maleBM, origin.X + 5, origin.Y + 5);
                     imageHeight = _model.maleBM.Height;
                     imageWidth = _model.maleBM.Width;
                     imageTitle = "His ";
                 }
-                gps.DrawString(_level.name, _cfont, _fontBrush, orign.X + imageWidth + 5, orign.Y + 5);
+                gps.DrawString(_level.name, _cfont, _fontBrush, origin.X + imageWidth + 5, origin.Y + 5);
 
                 // calculate percentage
                 imageName = " % Gross";
@@ -348,19 +346,19 @@ namespace VELVEFEN
                     imageName = " % Net";
                     netTitle = "Net=" + _person.netPercentage.ToString() + " % Gross";
                 }
-                gps.DrawString(_person.percentage.ToString() + imageName, _cfont, _fontBrush, orign.X + imageWidth + 5, orign.Y + 20);
-                gps.DrawString(netTitle, _csmallfont, _fontBrush, orign.X + imageWidth + 5, orign.Y + 35);
+                gps.DrawString(_person.percentage.ToString() + imageName, _cfont, _fontBrush, origin.X + imageWidth + 5, origin.Y + 20);
+                gps.DrawString(netTitle, _csmallfont, _fontBrush, origin.X + imageWidth + 5, origin.Y + 35);
                 str = imageTitle + "Sales: " + _person.sales.ToString();
-                gps.DrawString(str, _cfont, _fontBrush, orign.X + imageWidth + 5, orign.Y + 30 + 20);
+                gps.DrawString(str, _cfont, _fontBrush, origin.X + imageWidth + 5, origin.Y + 30 + 20);
 
                 // calculate with to center the image text
                 strsize = gps.MeasureString(_person.name, _cfont);
                 imageNameWidth = (uint)strsize.Width;
-                gps.DrawString(_person.name, _cfont, _fontBrush, orign.X + this.Width / 2 - imageNameWidth / 2, imageHeight + orign.Y + 5);
+                gps.DrawString(_person.name, _cfont, _fontBrush, origin.X + this.Width / 2 - imageNameWidth / 2, imageHeight + origin.Y + 5);
             }
         }
 
-        private void paintLevel0(Graphics gps, System.Drawing.Point orign)
+        private void paintLevel0(Graphics gps, System.Drawing.Point origin)
         {
             uint imageNameWidth;
             int imageHeight, imageWidth;
@@ -370,36 +368,35 @@ namespace VELVEFEN
 
             if (false == _model.isFRNversion)
             {
-                gps.DrawImage(_model.blankChkBM, orign.X, orign.Y);
-                imageNameWidth = (uint)gps.MeasureString(_person.name, _cfont).Width;
-                gps.DrawString(_person.name, _cfont, _fontBrush, orign.X + 145, orign.Y + 95);
-                gps.DrawString(_person.downLine.ToString(), _cfont, _fontBrush, orign.X + 285, orign.Y + 92);
+                gps.DrawImage(_model.blankChkBM, origin.X, origin.Y);
+                gps.DrawString(_person.name, _cfont, _fontBrush, origin.X + 145, origin.Y + 95);
+                gps.DrawString(_person.downLine.ToString(), _cfont, _fontBrush, origin.X + 285, origin.Y + 92);
             }
             else
             {
-                gps.DrawImage(_model.capstoneBM, orign.X, orign.Y);
+                gps.DrawImage(_model.capstoneBM, origin.X, origin.Y);
 
                 imageHeight = 25; // this is the message height
                 if (FRNMLMPerson.Sex.SEX_FEMALE == _person.sex)
                 {
                     imageWidth = this.Width / 2 - _model.femaleBM.Width / 2;
-                    gps.DrawImage(_model.femaleBM, orign.X + imageWidth, orign.Y + 40);
+                    gps.DrawImage(_model.femaleBM, origin.X + imageWidth, origin.Y + 40);
                     imageHeight = _model.femaleBM.Height;
                 }
                 else if (FRNMLMPerson.Sex.SEX_MALE == _person.sex)
                 {
                     imageWidth = this.Width / 2 - _model.maleBM.Width / 2;
-                    gps.DrawImage(_model.maleBM, orign.X + imageWidth, orign.Y + 40);
+                    gps.DrawImage(_model.maleBM, origin.X + imageWidth, origin.Y + 40);
                     imageHeight = _model.maleBM.Height;
                 }
 
                 // calculate with to center the image text
                 imageNameWidth = (uint)gps.MeasureString(_person.name, _cfont).Width;
-                gps.DrawString(_person.name, _cfont, _fontBrush, orign.X + this.Width / 2 - imageNameWidth / 2, orign.Y + 100);
+                gps.DrawString(_person.name, _cfont, _fontBrush, origin.X + this.Width / 2 - imageNameWidth / 2, origin.Y + 100);
 
                 msg = "Downline Comm: " + _person.downLine.ToString();
                 imageNameWidth = (uint)gps.MeasureString(msg, _cfont).Width;
-                gps.DrawString(msg, _cfont, _fontBrush, orign.X + this.Width / 2 - imageNameWidth / 2, orign.Y + 117);
+                gps.DrawString(msg, _cfont, _fontBrush, origin.X + this.Width / 2 - imageNameWidth / 2, origin.Y + 117);
             }
         }
 
@@ -417,10 +414,10 @@ namespace VELVEFEN
                 // the person and the level live on in the model: let them no longer call this control
                 if (null != _person)
                 {
-                    _person.modifiedCB -= new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
-                    _person.downLineModifiedCB -= new FRNMLMPerson.downLineModifiedHandler(something_modifiedCB);
+                    _person.modifiedCB -= new FRNMLMBasePerson.modifiedHandler(personOrLevel_modifiedCB);
+                    _person.downLineModifiedCB -= new FRNMLMPerson.downLineModifiedHandler(personOrLevel_modifiedCB);
                 }
-                if (null != _level) _level.modifiedCB -= new FRNMLMBasePerson.modifiedHandler(something_modifiedCB);
+                if (null != _level) _level.modifiedCB -= new FRNMLMBasePerson.modifiedHandler(personOrLevel_modifiedCB);
                 if (null != _tp) _tp.Dispose();
                 if (null != this.ContextMenu) this.ContextMenu.Dispose();
                 _cfont.Dispose();
