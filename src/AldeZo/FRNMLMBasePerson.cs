@@ -32,7 +32,7 @@ namespace AldeZo {
 
     #endregion
 
-    #region Public Memebers
+    #region Public Members
 
     public FRNMLMBasePerson() {
     }
@@ -110,12 +110,7 @@ namespace AldeZo {
       if (null == _father)
         return;
 
-      FRNMLMBasePerson fa = _father;
-
-      if (null == fa)
-        return;
-
-      fa.removeChild(this);
+      _father.removeChild(this);
     }
 
     private void removeChild(FRNMLMBasePerson cld) {
@@ -247,8 +242,7 @@ namespace AldeZo {
 
           continue;
         }
-        int nch = (int)ch;
-        if (nch < '0' || nch > '9')
+        if (ch < '0' || ch > '9')
           return false;
       }
 

@@ -187,7 +187,7 @@ namespace AldeZo {
         }
       }
 
-      return inter + (double)decimalPart / (double)round;
+      return inter + decimalPart / round;
     }
 
     private bool isValidAmount(string str) {
@@ -209,8 +209,7 @@ namespace AldeZo {
 
           continue;
         }
-        int nch = (int)ch;
-        if (nch < '0' || nch > '9')
+        if (ch < '0' || ch > '9')
           return false;
       }
 

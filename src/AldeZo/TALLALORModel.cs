@@ -102,39 +102,39 @@ namespace AldeZo
 			_mdlModified = true;
 		}
 
-		public void addLevel(FRNMLMLevel per, FRNMLMLevel father)
+		public void addLevel(FRNMLMLevel lvl, FRNMLMLevel father)
 		{
-			if( null == per )
+			if( null == lvl )
 				return;
 			_levelCount++;
 			if( null == father )
 			{
-				_levelHead = per;
+				_levelHead = lvl;
 				if( null == _personHead )
 				{
-					FRNMLMPerson root = new FRNMLMPerson((FRNMLMLevel)null);
+					FRNMLMPerson root = new FRNMLMPerson(null);
 					root.level = 0;
 					this.addPerson(root, null);
 				}
 			}
 			else
-				father.addBasePerson( per );
+				father.addBasePerson( lvl );
 			if( null != levelAddedToModelCB )
-				levelAddedToModelCB(per, null);
+				levelAddedToModelCB(lvl, null);
 			_mdlModified = true;
 		}
 
-		public void removeLevel(FRNMLMLevel per)
+		public void removeLevel(FRNMLMLevel lvl)
 		{
-			if( null == per )
+			if( null == lvl )
 				return;
-			if( per == _levelHead )
+			if( lvl == _levelHead )
 				_levelHead = null;
 			else
-                per.removeHimself();
+                lvl.removeHimself();
 			_levelCount--;
             if (null != levelRemovedFromModelCB)
-                levelRemovedFromModelCB(per, null);
+                levelRemovedFromModelCB(lvl, null);
 			_mdlModified = true;
 		}
 
@@ -256,11 +256,11 @@ namespace AldeZo
 				al.Add(_personHead);
 				return al;
 			}
-			ArrayList junk = _personHead.getAllChildren();
-			if( null == junk )
+			ArrayList members = _personHead.getAllChildren();
+			if( null == members )
 				return null;
 			ArrayList retVal = null;
-			foreach(FRNMLMBasePerson bp in junk)
+			foreach(FRNMLMBasePerson bp in members)
 				if( bp.level == p )
 				{
 					if( null == retVal )
@@ -277,8 +277,8 @@ namespace AldeZo
 			ArrayList al = tPer.getAllChildren();
 			if( null == al )
 				return;
-			foreach(FRNMLMLevel per in al)
-				this.removeLevel( per );
+			foreach(FRNMLMLevel lvl in al)
+				this.removeLevel( lvl );
 			tPer.initChildrenList();
 			_mdlModified = true;
 		}
@@ -290,9 +290,7 @@ namespace AldeZo
 			ArrayList al = per.getAllChildren();
 			if( null == al )
 				return;
-			ArrayList jal = _personHead.getAllChildren();
-			int junkLen = al.Count;
-			for( int i = junkLen - 1 ; i >= 0 ; i-- )
+			for( int i = al.Count - 1 ; i >= 0 ; i-- )
 			{
 				FRNMLMPerson tplmp = (FRNMLMPerson)al[i];
 				if( null == tplmp )
@@ -648,8 +646,7 @@ namespace AldeZo
 					once = true;
 					continue;
 				}
-				int chN = (int)ch;
-				if( 48 > chN || 58 <= chN )
+				if( '0' > ch || '9' < ch )
 					return false;
 			}
 			return true;
@@ -672,8 +669,7 @@ namespace AldeZo
 					once = true;
 					continue;
 				}
-				int chN = (int)ch;
-				if( 48 > chN || 58 <= chN )
+				if( '0' > ch || '9' < ch )
 					return false;
 			}
 			return true;
@@ -731,11 +727,11 @@ namespace AldeZo
 			add2ClipBoard(per);
 			per.isCut = true;
 			per.detach();
-			ArrayList junk = new ArrayList();
-			junk.Add(per);
+			ArrayList cutList = new ArrayList();
+			cutList.Add(per);
 			if( null != per.getAllChildren() )
-				junk.AddRange(per.getAllChildren());
-			foreach(FRNMLMPerson tpmp in junk)
+				cutList.AddRange(per.getAllChildren());
+			foreach(FRNMLMPerson tpmp in cutList)
 				if( null != this.personRemovedFromModelCB )
 					personRemovedFromModelCB(tpmp, null);
 			if( null != _personHead )
@@ -753,10 +749,10 @@ namespace AldeZo
 				return;
 			foreach(FRNMLMPerson tpmp in retVal)
 				tpmp.isCut = true;
-			ArrayList junk = per.getAllChildren();
+			ArrayList cutList = per.getAllChildren();
             per.detachAllChildren();
-			if( null != junk )
-				foreach(FRNMLMPerson tpmp in junk)
+			if( null != cutList )
+				foreach(FRNMLMPerson tpmp in cutList)
 				if( null != this.personRemovedFromModelCB )
 					personRemovedFromModelCB(tpmp, null);
 			if( null != _personHead )
