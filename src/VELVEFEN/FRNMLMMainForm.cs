@@ -23,19 +23,19 @@ namespace VELVEFEN
         private System.ComponentModel.IContainer components = null;
 
         private System.Windows.Forms.MenuStrip menuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripMenuItem newToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem saveToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem saveAToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem saveAsToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem printPreviewToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem printToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
         private System.Windows.Forms.ToolStripMenuItem closeToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem existToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem quickStartToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem pickOfThedayToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem helpToolStripMenuItem;
@@ -61,7 +61,7 @@ namespace VELVEFEN
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator9;
         private System.Windows.Forms.ToolStripMenuItem quickStartTemplatesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem quickreferenceToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem2;
+        private System.Windows.Forms.ToolStripMenuItem printWithoutImageToolStripMenuItem;
 
         private TALLALORModel _model = null;
 
@@ -80,7 +80,7 @@ namespace VELVEFEN
             this.DragDrop += new DragEventHandler(FRNMLMMainForm_DragDrop);
             this.Scroll += new ScrollEventHandler(FRNMLMMainForm_Scroll);
             this.FormClosing += new FormClosingEventHandler(FRNMLMMainForm_FormClosing);
-            this.Layout += new LayoutEventHandler(Form1_Layout);
+            this.Layout += new LayoutEventHandler(FRNMLMMainForm_Layout);
 
             enableDisableMenu();
         }
@@ -107,18 +107,18 @@ namespace VELVEFEN
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FRNMLMMainForm));
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.newToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.saveAToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.printPreviewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.printToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
             this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.existToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.quickStartToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.quickStartTemplatesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.quickreferenceToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -145,7 +145,7 @@ namespace VELVEFEN
             this.exitStripButton1 = new System.Windows.Forms.ToolStripButton();
             this.toolStripContainer1 = new System.Windows.Forms.ToolStripContainer();
             this.frnmlmPanel1 = new FRNMLMPanel();
-            this.toolStripMenuItem2 = new System.Windows.Forms.ToolStripMenuItem();
+            this.printWithoutImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip1.SuspendLayout();
             this.toolStrip1.SuspendLayout();
             this.toolStripContainer1.ContentPanel.SuspendLayout();
@@ -156,7 +156,7 @@ namespace VELVEFEN
             // menuStrip1
             // 
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
+            this.fileToolStripMenuItem,
             this.quickStartToolStripMenuItem,
             this.pickOfThedayToolStripMenuItem,
             this.helpToolStripMenuItem});
@@ -166,24 +166,24 @@ namespace VELVEFEN
             this.menuStrip1.TabIndex = 1;
             this.menuStrip1.Text = "menuStrip1";
             // 
-            // toolStripMenuItem1
+            // fileToolStripMenuItem
             // 
-            this.toolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.newToolStripMenuItem,
             this.openToolStripMenuItem,
             this.toolStripSeparator1,
             this.saveToolStripMenuItem,
-            this.saveAToolStripMenuItem,
+            this.saveAsToolStripMenuItem,
             this.toolStripSeparator2,
             this.printPreviewToolStripMenuItem,
             this.printToolStripMenuItem,
-            this.toolStripMenuItem2,
+            this.printWithoutImageToolStripMenuItem,
             this.toolStripSeparator3,
             this.closeToolStripMenuItem,
-            this.existToolStripMenuItem});
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(35, 20);
-            this.toolStripMenuItem1.Text = "&File";
+            this.exitToolStripMenuItem});
+            this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+            this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
+            this.fileToolStripMenuItem.Text = "&File";
             // 
             // newToolStripMenuItem
             // 
@@ -211,12 +211,12 @@ namespace VELVEFEN
             this.saveToolStripMenuItem.Text = "&Save";
             this.saveToolStripMenuItem.Click += new System.EventHandler(this.saveToolStripMenuItem_Click);
             // 
-            // saveAToolStripMenuItem
+            // saveAsToolStripMenuItem
             // 
-            this.saveAToolStripMenuItem.Name = "saveAToolStripMenuItem";
-            this.saveAToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
-            this.saveAToolStripMenuItem.Text = "Save &As";
-            this.saveAToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
+            this.saveAsToolStripMenuItem.Name = "saveAsToolStripMenuItem";
+            this.saveAsToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.saveAsToolStripMenuItem.Text = "Save &As";
+            this.saveAsToolStripMenuItem.Click += new System.EventHandler(this.saveAsToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
             // 
@@ -249,12 +249,12 @@ namespace VELVEFEN
             this.closeToolStripMenuItem.Text = "&Close";
             this.closeToolStripMenuItem.Click += new System.EventHandler(this.closeToolStripMenuItem_Click);
             // 
-            // existToolStripMenuItem
+            // exitToolStripMenuItem
             // 
-            this.existToolStripMenuItem.Name = "existToolStripMenuItem";
-            this.existToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
-            this.existToolStripMenuItem.Text = "&Exit";
-            this.existToolStripMenuItem.Click += new System.EventHandler(this.existToolStripMenuItem_Click);
+            this.exitToolStripMenuItem.Name = "exitToolStripMenuItem";
+            this.exitToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.exitToolStripMenuItem.Text = "&Exit";
+            this.exitToolStripMenuItem.Click += new System.EventHandler(this.exitToolStripMenuItem_Click);
             // 
             // quickStartToolStripMenuItem
             // 
@@ -496,12 +496,12 @@ namespace VELVEFEN
             this.frnmlmPanel1.Size = new System.Drawing.Size(913, 525);
             this.frnmlmPanel1.TabIndex = 0;
             // 
-            // toolStripMenuItem2
+            // printWithoutImageToolStripMenuItem
             // 
-            this.toolStripMenuItem2.Name = "toolStripMenuItem2";
-            this.toolStripMenuItem2.Size = new System.Drawing.Size(177, 22);
-            this.toolStripMenuItem2.Text = "Print without &image";
-            this.toolStripMenuItem2.Click += new System.EventHandler(this.toolStripMenuItem2_Click);
+            this.printWithoutImageToolStripMenuItem.Name = "printWithoutImageToolStripMenuItem";
+            this.printWithoutImageToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.printWithoutImageToolStripMenuItem.Text = "Print without &image";
+            this.printWithoutImageToolStripMenuItem.Click += new System.EventHandler(this.printWithoutImageToolStripMenuItem_Click);
             // 
             // FRNMLMMainForm
             // 
@@ -541,14 +541,14 @@ namespace VELVEFEN
         private void readCBSettings()
         {
             FileInfo fI = new FileInfo(_usrSettingsFileName);
-            bool bDocExists = null == (object)fI ? false : fI.Exists;
+            bool bDocExists = fI.Exists;
             if(!bDocExists)
             {
                 return;
             }
 
             XmlTextReader cXmlTxtRdr = new XmlTextReader(_usrSettingsFileName);
-            bDocExists = !(null == (object)cXmlTxtRdr);
+            bDocExists = !(null == cXmlTxtRdr);
             if(!bDocExists)
                 return;
             cXmlTxtRdr.XmlResolver = null;
@@ -568,7 +568,7 @@ namespace VELVEFEN
             }
 
             XmlNode cDocEle = cXmlDoc.DocumentElement;
-            bDocExists = !(null == (object)cDocEle);
+            bDocExists = !(null == cDocEle);
             if(!bDocExists)
                 return;
 
@@ -576,14 +576,14 @@ namespace VELVEFEN
                 return;
 
             XmlNode cSub = cDocEle.FirstChild;
-            if (null == (object)cSub)
+            if (null == cSub)
                 return;
 
             XmlNamedNodeMap attrMap = cSub.Attributes;
             XmlNode fAttr = attrMap.Item(0);
 
             string show = "True";
-            if(null != (object) fAttr)
+            if(null != fAttr)
             {
                 if("show" == fAttr.Name)
                     show = fAttr.Value;
@@ -622,7 +622,7 @@ namespace VELVEFEN
 
         private void FRNMLMMainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if(null == (object)_model)
+            if(null == _model)
             {
                 saveCBSettings();
             }
@@ -655,7 +655,7 @@ namespace VELVEFEN
                 }
             }
         }
-        private void Form1_Layout(object sender, LayoutEventArgs e)
+        private void FRNMLMMainForm_Layout(object sender, LayoutEventArgs e)
         {
             if(!_bLayoutCalled)
             {
@@ -687,7 +687,7 @@ namespace VELVEFEN
         private void tDlg_templatePressedCB(object obj, EventArgs e)
         {
             TalmeRex.FRNTODDlg tDlg = (TalmeRex.FRNTODDlg)obj;
-            if(null == (object)tDlg)
+            if(null == tDlg)
                 return;
 
             FRNMLMQuickStartCmd cmd = new FRNMLMQuickStartCmd();
@@ -701,13 +701,13 @@ namespace VELVEFEN
         private void tDlg_referencePressedCB(object obj, EventArgs e)
         {
             TalmeRex.FRNTODDlg tDlg = (TalmeRex.FRNTODDlg)obj;
-            if (null == (object)tDlg)
+            if (null == tDlg)
                 return;
 
             string fileName = System.AppDomain.CurrentDomain.BaseDirectory + "QuickStart.chm";
 
             FileInfo fI = new FileInfo(fileName);
-            bool bOK = null == (object)fI ? false : fI.Exists;
+            bool bOK = fI.Exists;
             if(!bOK)
             {
                 MessageBox.Show("Quick start help file missing!"
@@ -726,7 +726,7 @@ namespace VELVEFEN
         private void tDlg_CancelPressedCB (object obj, EventArgs e)
         {
             TalmeRex.FRNTODDlg tDlg = (TalmeRex.FRNTODDlg)obj;
-            if (null == (object)tDlg)
+            if (null == tDlg)
                 return;
 
             if(!tDlg.canShowAtStartUp())
@@ -737,7 +737,7 @@ namespace VELVEFEN
         private void initImages()
         {
             Assembly cAsm = Assembly.GetExecutingAssembly();
-            if(null == (object)cAsm)
+            if(null == cAsm)
                 return;
 
             string[] names = cAsm.GetManifestResourceNames();
@@ -814,7 +814,7 @@ namespace VELVEFEN
                     exitStripButton1.Image = bMap;
                     exitStripButton1.ImageScaling = ToolStripItemImageScaling.SizeToFit;
                     exitStripButton1.ImageTransparentColor = Color.FromArgb(0,0,0);
-                    existToolStripMenuItem.Image = bMap;
+                    exitToolStripMenuItem.Image = bMap;
                 }
 
                 if("VELVEFEN.close.bmp" == Nm)
@@ -848,13 +848,13 @@ namespace VELVEFEN
         private void enableDisableMenu()
         {
             bool bEnabled = true;
-            if(null == (object)_model)
+            if(null == _model)
                 bEnabled = false;
 
             this.saveToolStripMenuItem.Enabled = bEnabled;
             this.saveStripButton1.Enabled = bEnabled;
 
-            this.saveAToolStripMenuItem.Enabled = bEnabled;
+            this.saveAsToolStripMenuItem.Enabled = bEnabled;
 
             this.printPreviewStripButton1.Enabled = bEnabled;
             this.printPreviewToolStripMenuItem.Enabled = bEnabled;
@@ -872,7 +872,7 @@ namespace VELVEFEN
 
         private void loadFile(string filename)
         {
-            if(null == (object)filename)
+            if(null == filename)
                 return;
 
             Stream fileStream = File.Open(filename, FileMode.Open, FileAccess.Read);
@@ -899,13 +899,13 @@ namespace VELVEFEN
         {
             string[] files = (string[]) e.Data.GetData(DataFormats.FileDrop, false);
 
-            if(null == (object)files)
+            if(null == files)
                 return;
 
             if(files.Length <= 0)
                 return;
 
-            if(null  != (object)_model)
+            if(null  != _model)
             {
                 if(_model.isModified)
                 {
@@ -918,7 +918,7 @@ namespace VELVEFEN
                 }
             }
 
-            if(null  != (object)_model)
+            if(null  != _model)
                 _model.removeAll();
             _model = null;
             setTitle();
@@ -936,7 +936,7 @@ namespace VELVEFEN
 
         private void NewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(null != (object)_model)
+            if(null != _model)
             {
                 DialogResult rslt = MessageBox.Show("Do you want to continue?"
                                                , "Existing data will be removed"
@@ -948,7 +948,7 @@ namespace VELVEFEN
                 _model.removeAll();
                 _model = null;
             }
-            if(null != (object)_model)
+            if(null != _model)
                 _model.removeAll();
             _model = new TALLALORModel();
             frnmlmPanel1.model = _model;
@@ -963,7 +963,7 @@ namespace VELVEFEN
 
         private void openToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(null != (object)_model)
+            if(null != _model)
             {
                 DialogResult rslt = MessageBox.Show("Before opening you have to close the existing MLM data. Do you want to continue?"
                                                , "MLM Data exist"
@@ -986,7 +986,7 @@ namespace VELVEFEN
                 }
             }
 
-            if(null  != (object)_model)
+            if(null  != _model)
                 _model.removeAll();
             _model = null;
             
@@ -1023,7 +1023,7 @@ namespace VELVEFEN
 
         private void closeToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(null == (object)_model)
+            if(null == _model)
                 return;
 
             DialogResult rslt = MessageBox.Show("Are you sure you want to close?"
@@ -1054,14 +1054,14 @@ namespace VELVEFEN
 
         private void setTitle()
         {
-            if(null == (object)_model)
+            if(null == _model)
             {
                 this.Text = "Commission Banker 2.0";
             }
             else
             {
                 string sTitle = "Not saved yet";
-                if(null != (object)_model.filename)
+                if(null != _model.filename)
                     sTitle = _model.filename;
                 this.Text = "Commission Banker 2.0 [" + sTitle+ "]";
             }
@@ -1069,7 +1069,7 @@ namespace VELVEFEN
 
         private void printPreviewToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(null == (object)_model)
+            if(null == _model)
                 return;
 
             _model.printPreview(true);
@@ -1077,13 +1077,13 @@ namespace VELVEFEN
 
         private void printToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(null == (object)_model)
+            if(null == _model)
                 return;
 
             _model.print();
         }
 
-        private void existToolStripMenuItem_Click(object sender, EventArgs e)
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -1098,7 +1098,7 @@ namespace VELVEFEN
         {
             string fileName = System.AppDomain.CurrentDomain.BaseDirectory + "mlmtreasure.chm";
             FileInfo fI = new FileInfo(fileName);
-            if(!(null == (object) fI ? false : fI.Exists))
+            if(!fI.Exists)
             {
                 MessageBox.Show("Help file missing!"
                                     , "Help not found"
@@ -1152,10 +1152,10 @@ namespace VELVEFEN
         private void cmd_mlmFileSelectedCB(object cntrl, EventArgs e)
         {
             FRNMLMQTHolder qth = (FRNMLMQTHolder) cntrl;
-            if(null == (object) qth)
+            if(null == qth)
                 return;
 
-            if(null  != (object)_model)
+            if(null  != _model)
             {
                 DialogResult rslt = MessageBox.Show("Do you want to continue?"
                                                , "Existing data will be removed"
@@ -1178,7 +1178,7 @@ namespace VELVEFEN
                 }
             }
 
-            if(null  != (object)_model)
+            if(null  != _model)
                 _model.removeAll();
             _model = null;
 
@@ -1205,7 +1205,7 @@ namespace VELVEFEN
 
         private void exitStripButton1_Click(object sender, EventArgs e)
         {
-            existToolStripMenuItem_Click(sender, e);
+            exitToolStripMenuItem_Click(sender, e);
         }
 
         private void printPreviewStripButton1_Click(object sender, EventArgs e)
@@ -1239,7 +1239,7 @@ namespace VELVEFEN
         {
             string fileName = System.AppDomain.CurrentDomain.BaseDirectory + "QuickStart.chm";
             FileInfo fI = new FileInfo(fileName);
-            if(!(null == (object) fI ? false : fI.Exists))
+            if(!fI.Exists)
             {
                 MessageBox.Show("Quick start help file missing!"
                                     , "Quick start not found"
@@ -1249,9 +1249,9 @@ namespace VELVEFEN
                 System.Diagnostics.Process.Start(fileName);
         }
 
-        private void toolStripMenuItem2_Click(object sender, EventArgs e)
+        private void printWithoutImageToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if(null == (object)_model)
+            if(null == _model)
                 return;
 
             _model.printPreview(false);
