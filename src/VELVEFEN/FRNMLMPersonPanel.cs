@@ -19,7 +19,7 @@ namespace VELVEFEN
 		int _YSpacing							=	20;
 		int _XSpacing							=	20;
 
-		// printing staff
+		// printing stuff
 		PrintDocument _printDoc					=	null;
 		PageSettings _pgSettings				=	null;
 		PrinterSettings _prtSettings			=	null;
@@ -139,7 +139,7 @@ namespace VELVEFEN
 		// most critical part, drawing to the graphics area per page
 		private void PrintPage(Graphics gps, int pageWidth, int pageHeight)
 		{
-			// fisrt, print the lines
+			// first, print the lines
 			int i					=	1;
 			ArrayList controls		=	null;
 			ArrayList lst			=	new ArrayList();
@@ -240,7 +240,7 @@ namespace VELVEFEN
 		private void _model_personRemovedFromModelCB(object obj, EventArgs e)
 		{
 			AldeZo.FRNMLMPerson person	=	(FRNMLMPerson)obj;
-			if(null==(object)person)return;
+			if(null==person)return;
 
 			// remove it from the class members those store the controls
 			TALLALORPersonCntrl pCntrl			=	getPersonalControl(person);
@@ -271,7 +271,7 @@ namespace VELVEFEN
 		private void _model_personAddedToModelCB(object obj, EventArgs e)
 		{
 			AldeZo.FRNMLMPerson person	=	(FRNMLMPerson)obj;
-			if(null==(object)person)return;
+			if(null==person)return;
 
 			// add a control of this person
 			TALLALORPersonCntrl pCntrl			=	new TALLALORPersonCntrl(person, _model);
@@ -286,10 +286,10 @@ namespace VELVEFEN
 		private void insertPersonControl(TALLALORPersonCntrl Cntrl)
 		{
 			if(null==Cntrl || null==_personControls)return;
-			AldeZo.FRNMLMPerson father	=	Cntrl.person;
-			if(null==(object)father)return;
+			AldeZo.FRNMLMPerson person	=	Cntrl.person;
+			if(null==person)return;
 
-			if(2>father.level)
+			if(2>person.level)
 			{
 				_personControls.Add(Cntrl);
 				return;
@@ -301,7 +301,7 @@ namespace VELVEFEN
 			{
 				TALLALORPersonCntrl tmp		=	(TALLALORPersonCntrl)_personControls[i];
 				if(null==tmp)continue;
-				if(father.father==tmp.person)
+				if(person.father==tmp.person)
 				{
 					index	=	i;
 					break;
@@ -358,7 +358,7 @@ namespace VELVEFEN
 							if(null!=pDadCntrl)
 							{
 								if(loc_x<pDadCntrl.Location.X) loc_x	=	pDadCntrl.Location.X;
-								if(0==((FRNMLMPerson)pDadCntrl.person).level)
+								if(0==pDadCntrl.person.level)
 								{
 									//person has no father and has children, the situation where this people is the only one of the level
 									loc_x				+=	(pDadCntrl.Width - pCntrl.Width)/2;									
@@ -467,7 +467,7 @@ namespace VELVEFEN
 		{
 			if(null==cntrl)return null;
 			FRNMLMPerson person		=	cntrl.person;
-			if(null==(object)person)return null;
+			if(null==person)return null;
 			return getPersonalControl((FRNMLMPerson)person.father);
 		}
 
@@ -475,13 +475,13 @@ namespace VELVEFEN
 		{
 			if(null==cntrl)return false;
 			FRNMLMPerson person		=	cntrl.person;
-			if(null==(object)person)return false;
+			if(null==person)return false;
 			FRNMLMBasePerson father	=	person.father;
-			if(null==(object)father)return false;
+			if(null==father)return false;
 			ArrayList children		=	father.getDirectChildren();
 			if(null==children)return false;
 			if(0==children.Count)return false;
-			if((object)person!=children[0])return false;
+			if(person!=children[0])return false;
 			return true;
 		}
 
@@ -505,8 +505,8 @@ namespace VELVEFEN
 			int level		=	0;
 			foreach(TALLALORPersonCntrl Cntrl in _personControls)
 			{
-				if(level>((TALLALORPersonCntrl)Cntrl).person.level)continue;
-				level		=	((TALLALORPersonCntrl)Cntrl).person.level;
+				if(level>Cntrl.person.level)continue;
+				level		=	Cntrl.person.level;
 			}
 			return level+1;
 		}
@@ -639,12 +639,12 @@ namespace VELVEFEN
 		{
 			if(null==cntrl)return null;
 			FRNMLMPerson person				=	cntrl.person;
-			if(null==(object)person)return null;
+			if(null==person)return null;
 			ArrayList children				=	null;
 			foreach(TALLALORPersonCntrl PCntrl in _personControls)
 			{
-				if(null==(object)PCntrl.person)continue;
-				if(null==(object)PCntrl.person.father)continue;
+				if(null==PCntrl.person)continue;
+				if(null==PCntrl.person.father)continue;
 				if(person==PCntrl.person.father)
 				{
 					if(null==children)children	=	new ArrayList();
@@ -658,7 +658,7 @@ namespace VELVEFEN
 		{
 			if(null==pCntrl)return null;
 			FRNMLMPerson person				=	pCntrl.person;
-			if(null==(object)person)return null;
+			if(null==person)return null;
 			ArrayList children				=	person.getAllChildren();
 			if(null==children)return null;
 			ArrayList childCntrls			=	null;
@@ -673,7 +673,7 @@ namespace VELVEFEN
 
 		private TALLALORPersonCntrl getPersonalControl(FRNMLMPerson thePer)
 		{
-			if(null==(object)thePer)return null;
+			if(null==thePer)return null;
 			if(null==_personControls)return null;
 			foreach(TALLALORPersonCntrl Cntrl in _personControls)
 			{
