@@ -2,23 +2,23 @@ namespace TalmeRex
 {
     public class TALLALORLevelAllChildrenDelete : FRNMLMCommand
     {
-        private AldeZo.FRNMLMLevel _tPerson = null;
+        private AldeZo.FRNMLMLevel _level = null;
         private AldeZo.TALLALORModel _mdl = null;
 
 
         public TALLALORLevelAllChildrenDelete(AldeZo.FRNMLMLevel tp, AldeZo.TALLALORModel mdl)
         {
-            _tPerson = tp;
+            _level = tp;
             _mdl = mdl;
         }
 
         public override void execute()
         {
-            if (null == _tPerson || null == _mdl)
+            if (null == _level || null == _mdl)
                 return;
 
             //deleting all the children levels
-            System.Collections.ArrayList list = _mdl.getPersonAt(_tPerson.level + 1);
+            System.Collections.ArrayList list = _mdl.getPersonAt(_level.level + 1);
 
             int childrenCount = 0;
             if (null != list)
@@ -26,12 +26,12 @@ namespace TalmeRex
 
             if (0 < childrenCount)
             {
-                System.Windows.Forms.MessageBox.Show("Cannot delete member level of " + _tPerson.name + " as mbmber exists",
+                System.Windows.Forms.MessageBox.Show("Cannot delete member level of " + _level.name + " as mbmber exists",
                     "Member Exists");
                 return;
             }
 
-            if (1 > _tPerson.childCount)
+            if (1 > _level.childCount)
             {
                 System.Windows.Forms.MessageBox.Show("No level to delete", "Member level doesnot exist");
                 return;
@@ -42,7 +42,7 @@ namespace TalmeRex
             if (System.Windows.Forms.DialogResult.No == result)
                 return;
 
-            _mdl.removeAllLevelChildren(_tPerson);
+            _mdl.removeAllLevelChildren(_level);
         }
     }
 }

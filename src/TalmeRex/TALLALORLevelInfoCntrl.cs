@@ -89,8 +89,7 @@ namespace TalmeRex
                 }
                 else
                 {
-                    int newval = (int)ch;
-                    if (48 > newval || 58 <= newval)
+                    if ('0' > ch || '9' < ch)
                         return false;
                 }
             }

@@ -15,20 +15,20 @@ namespace TalmeRex
         {
             if (null != _person && null != _mdl)
             {
-                System.Collections.ArrayList lvl = _person.getAllChildren();
-                if (null != lvl)
+                System.Collections.ArrayList children = _person.getAllChildren();
+                if (null != children)
                 {
-                    int len = lvl.Count;
+                    int len = children.Count;
                     if (0 < len)
                     {
                         string str = "Do you want to delete all the following members";
                         if (1 == len)
-                            str = "Do you want to delete " + ((AldeZo.FRNMLMBasePerson)lvl[0]).name;
+                            str = "Do you want to delete " + ((AldeZo.FRNMLMBasePerson)children[0]).name;
                         else
                         {
                             for (int i = 0; i < len; ++i)
                             {
-                                AldeZo.FRNMLMBasePerson p = (AldeZo.FRNMLMBasePerson)lvl[i];
+                                AldeZo.FRNMLMBasePerson p = (AldeZo.FRNMLMBasePerson)children[i];
                                 if (null != p)
                                 {
                                     str = str + '\n' + p.name;
