@@ -52,7 +52,7 @@ namespace VELVEFEN.Tests
         {
             ArrayList levels = FRNMLMFormDriver.levelCntrls(form);
             Assert.Equal(3, levels.Count);
-            FRNMLMLevel second = ((TALLALORTemplateCntrl)levels[1]).person;
+            FRNMLMLevel second = ((TALLALORTemplateCntrl)levels[1]).level;
             Assert.Equal(5f, second.percentage);
             Assert.False(second.isGross);
             Assert.Equal(50f, second.netPercentage);

@@ -10,7 +10,7 @@ namespace VELVEFEN.Tests
     {
         private static FRNMLMLevel level(object cntrl)
         {
-            return ((TALLALORTemplateCntrl)cntrl).person;
+            return ((TALLALORTemplateCntrl)cntrl).level;
         }
 
         [Fact]

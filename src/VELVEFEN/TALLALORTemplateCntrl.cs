@@ -59,7 +59,7 @@ namespace VELVEFEN
 		AldeZo.FRNMLMLevel _level=null;
 		AldeZo.TALLALORModel	_mdl=null;
 		System.Drawing.Bitmap		_bgImage=null;
-		Int32				_marigin=5;
+		Int32				_margin=5;
 
 		public TALLALORTemplateCntrl(AldeZo.FRNMLMLevel tp,AldeZo.TALLALORModel mdl)
 		{
@@ -110,7 +110,7 @@ namespace VELVEFEN
 			mi.Text="Insert &above";
 			ContextMenu.MenuItems.AddRange(new MenuItem[] {mi});
 			mi.Click+=new EventHandler(insertAMenu_Click);
-			count=_mdl.getPersonAtCount(((FRNMLMBasePerson) _level).level);
+			count=_mdl.getPersonAtCount(_level.level);
 			if (0<count)
 				mi.Enabled=false;
 
@@ -118,7 +118,7 @@ namespace VELVEFEN
 			mi.Text="Insert &below";
 			ContextMenu.MenuItems.AddRange(new MenuItem[] {mi});
 			mi.Click+=new EventHandler(insertBMenu_Click);
-			count=_mdl.getPersonAtCount(((FRNMLMBasePerson) _level).level+1);
+			count=_mdl.getPersonAtCount(_level.level+1);
 			if (0<count)
 				mi.Enabled=false;
 
@@ -133,31 +133,31 @@ namespace VELVEFEN
 			mi.Text="Delete all &levels below";
 			ContextMenu.MenuItems.AddRange(new MenuItem[] {mi});
 			mi.Click+=new EventHandler(deleteMemMenu_Click);
-			if (0>=((FRNMLMBasePerson) _level).childCount)
+			if (0>=_level.childCount)
 				mi.Enabled=false;
 		}
 
 		private void deleteMemMenu_Click(object sender, EventArgs e)
 		{
-			TALLALORLevelAllChildrenDelete		dcmd=new TALLALORLevelAllChildrenDelete(person,_mdl);
+			TALLALORLevelAllChildrenDelete		dcmd=new TALLALORLevelAllChildrenDelete(level,_mdl);
 			dcmd.execute();			
 		}
 
 		private void deleteMenu_Click(object sender, EventArgs e)
 		{
-			TALLALORLevelDelete		dcmd=new TALLALORLevelDelete(person,_mdl);
+			TALLALORLevelDelete		dcmd=new TALLALORLevelDelete(level,_mdl);
 			dcmd.execute();			
 		}
 
 		private void insertAMenu_Click(object sender, EventArgs e)
 		{
-			FRNMLMInsertLevel	icmd=new FRNMLMInsertLevel(person,_mdl,false);
+			FRNMLMInsertLevel	icmd=new FRNMLMInsertLevel(level,_mdl,false);
 			icmd.execute();
 		}
 
 		private void insertBMenu_Click(object sender, EventArgs e)
 		{
-			FRNMLMInsertLevel	icmd=new FRNMLMInsertLevel (person,_mdl,true);
+			FRNMLMInsertLevel	icmd=new FRNMLMInsertLevel (level,_mdl,true);
 			icmd.execute();
 		}
 		private void TALLALORTemplateCntrl_MouseLeave(object sender, EventArgs e)
@@ -185,27 +185,27 @@ namespace VELVEFEN
 				int count=1;
 				SizeF sf=g.MeasureString("ABCD",_cfont);
 				uint height=(uint) sf.Height;
-				string bstr=((FRNMLMLevel) _level).name;
-				g.DrawString(bstr,_cfont,_fontBrush,_marigin,_marigin+height*(count-1));
+				string bstr=_level.name;
+				g.DrawString(bstr,_cfont,_fontBrush,_margin,_margin+height*(count-1));
 				count++;
-				g.DrawString("provides...",_cfont,_fontBrush,_marigin,_marigin+height*(count-1));
+				g.DrawString("provides...",_cfont,_fontBrush,_margin,_margin+height*(count-1));
 				count++;
-				Single perce=((FRNMLMLevel) _level).percentage;
+				Single perce=_level.percentage;
 				bstr=perce.ToString()+"%";
-				if (((FRNMLMLevel) _level).isGross)
+				if (_level.isGross)
 					bstr+=" Gross to You";
 				else
 					bstr+=" Net to You";
-				g.DrawString(bstr,_cfont,_fontBrush,_marigin,_marigin+height*(count-1));
+				g.DrawString(bstr,_cfont,_fontBrush,_margin,_margin+height*(count-1));
 				count++;
-				g.DrawString("for Commission",_cfont,_fontBrush,_marigin,_marigin+height*(count-1));
+				g.DrawString("for Commission",_cfont,_fontBrush,_margin,_margin+height*(count-1));
 				count++;
 
-				if (!((FRNMLMLevel) _level).isGross)
+				if (!_level.isGross)
 				{
-					perce=((FRNMLMLevel) _level).netPercentage;
+					perce=_level.netPercentage;
 					bstr="Net: "+perce.ToString()+"% Gross";
-					g.DrawString(bstr,_cfont,_fontBrush,_marigin,_marigin+height*(count-1));
+					g.DrawString(bstr,_cfont,_fontBrush,_margin,_margin+height*(count-1));
 					count++;
 				}
 			}
@@ -221,25 +221,25 @@ namespace VELVEFEN
 				SizeF stringWidth;
 				int xoff;
 
-				stringWidth=g.MeasureString(((FRNMLMLevel) _level).name,_cfont);
+				stringWidth=g.MeasureString(_level.name,_cfont);
 				xoff=(int) stringWidth.Width;
 
 				xoff=(Width/2)-(xoff/2);
-				g.DrawString(((FRNMLMLevel) _level).name,_cfont,_fontBrush,xoff,0);
+				g.DrawString(_level.name,_cfont,_fontBrush,xoff,0);
 
 				stringWidth=g.MeasureString("ABCD",_csmallfont);
 				UInt32 height=(UInt32) stringWidth.Height;
 
 				string		wfs="";
-				if (((FRNMLMLevel) _level).isGross)
+				if (_level.isGross)
 					_netRgross="Gross";
 				else
 				{
 					_netRgross="Net";
-					wfs="Net = "+((FRNMLMLevel)  _level).netPercentage.ToString()+" % Gross";
+					wfs="Net = "+_level.netPercentage.ToString()+" % Gross";
 				}
 
-				string pfs=((FRNMLMLevel)  _level).percentage.ToString()+" % "+_netRgross;
+				string pfs=_level.percentage.ToString()+" % "+_netRgross;
 				stringWidth=g.MeasureString(pfs,_cfont);
 				xoff=(int) stringWidth.Width;
 				xoff=(Width/2)-(xoff/2);
@@ -255,7 +255,7 @@ namespace VELVEFEN
 			}
 		}
 
-		public AldeZo.FRNMLMLevel person
+		public AldeZo.FRNMLMLevel level
 		{
 			get
 			{
