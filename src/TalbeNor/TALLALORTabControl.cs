@@ -161,7 +161,7 @@ namespace TalbeNor
 
             _bPoints.RemoveRange(0, _bPoints.Count);
 
-            GraphicsPath _borderPath = new GraphicsPath();
+            GraphicsPath borderPath = new GraphicsPath();
 
             _bPoints.Add(new PointF(_XSpacing, _YSpacing + _tabHeadY));
             _bPoints.Add(new PointF(_XSpacing, this.Height - _XSpacing));
@@ -170,12 +170,12 @@ namespace TalbeNor
             int bWidth = ((Width - 2 * _XSpacing) / noOfHeaders) * noOfHeaders + _XSpacing - 1;
             _bPoints.Add(new PointF(bWidth, this.Height - _XSpacing));
             _bPoints.Add(new PointF(bWidth, _YSpacing + _tabHeadY));
-            _borderPath.AddLines(_bPoints.ToArray());
+            borderPath.AddLines(_bPoints.ToArray());
 
             Pen pen = new Pen(_borderBrush, 1);
-            g.DrawPath(pen, _borderPath);
+            g.DrawPath(pen, borderPath);
             pen.Dispose();
-            _borderPath.Dispose();
+            borderPath.Dispose();
 
         }
 

@@ -19,7 +19,7 @@ namespace TalbeNor
          private Font _cfont = new Font("Arial", 8);
          private Font _cboldfont = new Font("Arial", 8, FontStyle.Bold);
 
-         private Brush _Brush = Brushes.Black;
+         private Brush _brush = Brushes.Black;
          private Brush _fontBrush = Brushes.Black;
 
          private bool _isActive = false;
@@ -74,7 +74,7 @@ namespace TalbeNor
 
             if(null != _borderPath)
             {
-                Pen pen = new Pen(_Brush, 1);
+                Pen pen = new Pen(_brush, 1);
                 g.DrawPath(pen, _borderPath);
                 pen.Dispose();
             }
@@ -183,7 +183,7 @@ namespace TalbeNor
 
         public Brush brush
         {
-            set { _Brush = value; }
+            set { _brush = value; }
         }
 
 
