@@ -421,7 +421,7 @@ namespace VELVEFEN
 					if(loc_x<pCntrl.Location.X)loc_x		=	pCntrl.Location.X;
 
 
-					//如果x的坐标大于了原有的坐标，则把纵向pCntrl.location,循环对齐
+					// if the x coord is beyond the control's old one, move all its descendants along with it
 					int loc_move	=	loc_x - pCntrl.Location.X;
 					if(0<loc_move)
 					{
